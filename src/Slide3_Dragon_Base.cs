@@ -20,8 +20,8 @@ public class Slide3_Dragon_Base : MonoBehaviour
 	{
 		
 Anim1 = oDragon1.GetComponent<Animator>();
-Anim2 = oDragon1.GetComponent<Animator>();
-Anim3 = oDragon1.GetComponent<Animator>();
+Anim2 = oDragon2.GetComponent<Animator>();
+Anim3 = oDragon3.GetComponent<Animator>();
 
 Activate_Dragon(oDragon2);
 
