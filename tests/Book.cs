@@ -74,6 +74,17 @@ static class Book
 		return Main;
 	}
 
+	// The book opened on Slide1, with the items that build adds to it.
+	public static GenericPage Open(Action<GenericPage> build, Action<main> set = null)
+	{
+		Reset();
+		Shared();
+		GenericPage page = Page("Slide1", p => p.AddForwardButton = p.AddBackwardButton = true);
+		build(page);
+		Start(page, set);
+		return page;
+	}
+
 	public static void Frames(int count)
 	{
 		for (int i = 0; i < count; i++)
