@@ -33,8 +33,6 @@ namespace UnityEngine
 			return copy;
 		}
 
-		public static void Destroy(Object obj) { Destroy(obj, 0); }
-
 		public static void Destroy(Object obj, float t)
 		{
 			if (obj)

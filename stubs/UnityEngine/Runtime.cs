@@ -48,7 +48,7 @@ namespace UnityEngine
 		public static bool GetMouseButtonDown(int button) { return button == 0 && down; }
 		public static bool GetMouseButton(int button) { return button == 0 && held; }
 		public static bool GetMouseButtonUp(int button) { return button == 0 && up; }
-		public static Touch GetTouch(int index) { return new Touch { position = mousePosition }; }
+		public static Touch GetTouch(int index) { return new Touch { position = new Vector2(mousePosition.x, mousePosition.y) }; }
 		public static void ResetInputAxes() { down = up = false; }
 	}
 
