@@ -139,9 +139,8 @@ namespace UnityEngine
 				child.gameObject.Remove();
 			foreach (Component c in components)
 				c.Remove();
-			transform.parent = null;
-			Scene.roots.Remove(this);
 			base.Remove();
+			transform.parent = null;
 		}
 
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
