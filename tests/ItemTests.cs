@@ -96,13 +96,12 @@ public class ItemTests
 		Assert.Equal("Voices are off", Drawn());
 		Assert.Equal(0, text.audio.volume);
 
-		Book.Reset();
-		Host.SetScreen(1280, 720);
-		LoadingPage.comingFromMenus = true;
-		Book.Shared();
-		GenericPage page = Book.Page("Slide1", p => p.AddForwardButton = true);
-		text = Text(page, "Wide");
-		Book.Start(page);
+		Book.Open(p =>
+		{
+			Host.SetScreen(1280, 720);
+			LoadingPage.comingFromMenus = true;
+			text = Text(p, "Wide");
+		});
 		Assert.Equal(-0.87f, text.transform.localPosition.y, 3);
 	}
 

@@ -6,11 +6,8 @@ public class MainTests
 	[Fact]
 	public void OpeningTheBookActivatesTheFirstPageWithTheSavedLanguage()
 	{
-		Book.Reset();
-		Book.Shared();
-		PlayerPrefs.SetString("Language", "German");
-		GenericPage slide1 = Book.Page("Slide1");
-		main m = Book.Start(slide1, s => s.language = PageText.Language.Spanish);
+		GenericPage slide1 = Book.Open(p => PlayerPrefs.SetString("Language", "German"), s => s.language = PageText.Language.Spanish);
+		main m = Book.Main;
 
 		Assert.Equal(60, Application.targetFrameRate);
 		Assert.True(main.LevelLoaded[0] && main.LevelLoaded[1] && !main.LevelLoaded[2]);
@@ -30,18 +27,15 @@ public class MainTests
 	[Fact]
 	public void AnUnknownSavedLanguageKeepsTheInspectorOneAndWithoutMenusSkipsTheMenus()
 	{
-		Book.Reset();
-		Book.Shared();
-		PlayerPrefs.SetString("Language", "Klingon");
-		Book.Start(Book.Page("Slide1"), s => s.language = PageText.Language.Italian);
+		Book.Open(p => PlayerPrefs.SetString("Language", "Klingon"), s => s.language = PageText.Language.Italian);
 		Assert.Equal(PageText.Language.Italian, PageText.language);
 		Assert.False(LoadingPage.comingFromMenus);
 
-		Book.Reset();
-		Book.Shared();
-		PlayerPrefs.SetString("Language", "French");
-		main.PlayWithVoices = false;
-		Book.Start(Book.Page("Slide1"), s => s.WithoutMenus = true);
+		Book.Open(p =>
+		{
+			PlayerPrefs.SetString("Language", "French");
+			main.PlayWithVoices = false;
+		}, s => s.WithoutMenus = true);
 		Assert.True(LoadingPage.comingFromMenus);
 		Assert.Equal(PageText.Language.English, PageText.language);
 		Assert.True(GameObject.Find("VoiceOnIcon").renderer.enabled);

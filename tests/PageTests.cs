@@ -5,27 +5,19 @@ public class PageTests
 {
 	static float Alpha(GenericPage page) { return page.GAO_Transition.renderer.material.color.a; }
 
-	static GenericPage Slide(string name, bool withText = false)
+	static GenericPage Slide(string name)
 	{
-		return Book.Page(name, p =>
-		{
-			p.AddForwardButton = true;
-			p.AddBackwardButton = true;
-			if (withText)
-				Book.Obj("Text", Book.Camera(p), typeof(AudioSource), typeof(PageText));
-		});
+		return Book.Page(name, p => p.AddForwardButton = p.AddBackwardButton = true);
 	}
 
 	// Slide1 first, Slide2 and Slide3 in levels 2 and 3, as the slides scene starts.
 	static GenericPage Slides()
 	{
-		Book.Reset();
-		Book.Shared();
-		GenericPage slide1 = Slide("Slide1");
-		Host.RegisterLevel(2, () => Book.Obj("Back", Book.Camera(Slide("Slide2")), typeof(Collider), typeof(PageBackButton)));
-		Host.RegisterLevel(3, () => Slide("Slide3"));
-		Book.Start(slide1, m => m.WithoutMenus = true);
-		return slide1;
+		return Book.Open(p =>
+		{
+			Host.RegisterLevel(2, () => Book.Obj("Back", Book.Camera(Slide("Slide2")), typeof(Collider), typeof(PageBackButton)));
+			Host.RegisterLevel(3, () => Slide("Slide3"));
+		}, m => m.WithoutMenus = true);
 	}
 
 	[Fact]
@@ -151,14 +143,13 @@ public class PageTests
 	[Fact]
 	public void AutomaticReadingTouchesTheItemsInTurnAndMovesOn()
 	{
-		Book.Reset();
-		Book.Shared();
-		main.PlayAutomatic = true;
-		GenericPage slide1 = Slide("Slide1");
-		slide1.Slide_Duration = 4;
-		slide1.TimeBeetweenInteractives = 1;
-		slide1.interactiveList = new[] { Book.Add<PageInteractive>("A", slide1), Book.Add<PageInteractive>("B", slide1) };
-		Book.Start(slide1, m => m.WithoutMenus = true);
+		GenericPage slide1 = Book.Open(p =>
+		{
+			main.PlayAutomatic = true;
+			p.Slide_Duration = 4;
+			p.TimeBeetweenInteractives = 1;
+			p.interactiveList = new[] { Book.Add<PageInteractive>("A", p), Book.Add<PageInteractive>("B", p) };
+		}, m => m.WithoutMenus = true);
 		Book.Seconds(1.7f);
 		Assert.True(slide1.interactiveList[0].bTouched);
 		Assert.False(slide1.interactiveList[1].bTouched);
@@ -173,13 +164,12 @@ public class PageTests
 	[Fact]
 	public void AutomaticReadingGoesOnDuringAPresentation()
 	{
-		Book.Reset();
-		Book.Shared();
-		main.PlayAutomatic = true;
-		GenericPage slide1 = Slide("Slide1");
-		slide1.interactiveList = new[] { Book.Add<PageInteractive>("A", slide1) };
-		Book.Camera(slide1).gameObject.AddComponent<Animation>().length = 5;
-		Book.Start(slide1);
+		GenericPage slide1 = Book.Open(p =>
+		{
+			main.PlayAutomatic = true;
+			p.interactiveList = new[] { Book.Add<PageInteractive>("A", p) };
+			Book.Camera(p).gameObject.AddComponent<Animation>().length = 5;
+		});
 		Book.Seconds(4);
 		Assert.Equal(PageState.Presentation, slide1.state);
 		Assert.True(slide1.interactiveList[0].bTouched);
@@ -188,19 +178,16 @@ public class PageTests
 	[Fact]
 	public void ScriptedTouchesFollowTheTimer()
 	{
-		Book.Reset();
-		Book.Shared();
-		GenericPage slide1 = Slide("Slide1");
 		PageInteractive[] items = new PageInteractive[9];
-		for (int i = 0; i < 9; i++)
-			items[i] = Book.Add<PageInteractive>("Item" + i, slide1);
-		AutomaticControl control = Book.Add<AutomaticControl>("Control", slide1);
-		for (int i = 0; i < 9; i++)
+		Book.Open(p =>
 		{
-			typeof(AutomaticControl).GetField("Object" + (i + 1)).SetValue(control, items[i]);
-			typeof(AutomaticControl).GetField("Object" + (i + 1) + "Duration").SetValue(control, i + 1f);
-		}
-		Book.Start(slide1);
+			AutomaticControl control = Book.Add<AutomaticControl>("Control", p);
+			for (int i = 0; i < 9; i++)
+			{
+				typeof(AutomaticControl).GetField("Object" + (i + 1)).SetValue(control, items[i] = Book.Add<PageInteractive>("Item" + i, p));
+				typeof(AutomaticControl).GetField("Object" + (i + 1) + "Duration").SetValue(control, i + 1f);
+			}
+		});
 		for (int i = 0; i < 9; i++)
 		{
 			Book.Seconds(1);
@@ -212,14 +199,15 @@ public class PageTests
 	[Fact]
 	public void PausingStopsThePageAndResumingRestoresIt()
 	{
-		Book.Reset();
-		Book.Shared();
-		main.PlayAutomatic = true;
-		GenericPage slide1 = Slide("Slide1", true);
-		slide1.AddPauseButton = true;
-		PageText text = slide1.GetComponentsInChildren<PageText>()[0];
-		text.EnglishVoiceClip = new AudioClip { length = 5 };
-		main m = Book.Start(slide1);
+		PageText text = null;
+		GenericPage slide1 = Book.Open(p =>
+		{
+			main.PlayAutomatic = true;
+			p.AddPauseButton = true;
+			text = Book.Add<PageText>("Text", Book.Camera(p), typeof(AudioSource));
+			text.EnglishVoiceClip = new AudioClip { length = 5 };
+		});
+		main m = Book.Main;
 		PageAsset menuItem = Book.Add<PageAsset>("MenuItem", m.PauseMenu_Object);
 		AudioSource music = GameObject.Find("Music_Holder").audio;
 		Book.Seconds(1.5f);
