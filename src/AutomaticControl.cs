@@ -37,40 +37,40 @@ public class AutomaticControl : MonoBehaviour {
 	void Update () {
 		
 		timer += Time.deltaTime;
-		if (timer > Object1Duration && timer < Object2Duration && currentObject != 1) {
+		if (timer > Object1Duration && currentObject == 0) {
 			currentObject = 1;
 			Object1.OnMouseUp();
 		}
-		if (timer > Object2Duration && timer < Object3Duration && currentObject != 2) {
+		if (timer > Object2Duration && currentObject == 1) {
 			currentObject = 2;
 			Object2.OnMouseUp();
 		}
-		if (timer > Object3Duration && timer < Object4Duration && currentObject != 3) {
+		if (timer > Object3Duration && currentObject == 2) {
 			currentObject = 3;
 			Object3.OnMouseUp();
 		}
-		if (timer > Object4Duration && timer < Object5Duration && currentObject != 4) {
+		if (timer > Object4Duration && currentObject == 3) {
 			currentObject = 4;
 			Object4.OnMouseUp();
 		}
-		if (timer > Object5Duration && timer < Object6Duration && currentObject != 5) {
+		if (timer > Object5Duration && currentObject == 4) {
 			currentObject = 5;
 			Object5.OnMouseUp();
 		}
-		if (timer > Object6Duration && timer < Object7Duration && currentObject != 6) {
+		if (timer > Object6Duration && currentObject == 5) {
 			currentObject = 6;
 			Object6.OnMouseUp();
 		}
-		if (timer > Object7Duration && timer < Object8Duration && currentObject != 7) {
+		if (timer > Object7Duration && currentObject == 6) {
 			currentObject = 7;
 			Object7.OnMouseUp();
 
 		}
-		if (timer > Object8Duration && timer < Object9Duration && currentObject != 8) {
+		if (timer > Object8Duration && currentObject == 7) {
 			currentObject = 8;
 			Object8.OnMouseUp();
 		}
-		if (timer > Object9Duration && currentObject != 9) {
+		if (timer > Object9Duration && currentObject == 8) {
 			currentObject = 9;
 			Object9.OnMouseUp();
 		}

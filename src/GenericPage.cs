@@ -149,7 +149,6 @@ public class GenericPage : MonoBehaviour
 		case PageState.Inactive:
 			break;
 		case PageState.FadeIn:
-			LateUpdate();
 			if(FadeIn())
 			{
 				
@@ -177,7 +176,6 @@ public class GenericPage : MonoBehaviour
 			}
 			break;
 		case PageState.FadeOut:
-			LateUpdate();
 			if(FadeOut())
 			{
 				if(TargetPage != null)
@@ -367,7 +365,8 @@ public class GenericPage : MonoBehaviour
 		if(!MainMenuPage) // If it's main menu we don't need backWard buttons 
 		{
 			LoadingIconGao.transform.parent = GetCamera().transform;
-			LoadingIconGao.transform.localPosition = Forward_GAO.transform.localPosition;
+			if(Forward_GAO)
+				LoadingIconGao.transform.localPosition = Forward_GAO.transform.localPosition;
 			LoadingIconGao.transform.localScale = new Vector3(0.2f,0.2f,0.2f);
 		}
 		

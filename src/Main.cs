@@ -59,6 +59,7 @@ public class main : MonoBehaviour {
 		// CHANGE (applies for ipad version)
 		Application.targetFrameRate = 60;
 		PageAssetIndex = new PageAssetID[500];
+		PageAssetCounter = 0;
 		
 		if(!LoadingPage.comingFromMenus)
 		{

@@ -74,7 +74,7 @@ public class Moving : PageInteractive {
 			
 			float varTime = curTime * wavefrequency * (float)3.14159265;
 			while(varTime > 180){
-				varTime -= 180;
+				varTime -= 2*(float)3.14159265; // whole periods of the cosine
 			}
 			float curveFactor = Mathf.Cos ( varTime ) ;
 			transform.position = straightPos  + curveFactor * amplitude * perpenDir ;
@@ -93,14 +93,14 @@ public class Moving : PageInteractive {
 			}
 			
 			
-			if(Vector3.Distance (transform.position,destination) < 0.05f){
+			if(curStraightDist >= straightDist || Vector3.Distance (transform.position,destination) < 0.05f){
 				transform.position = destination;
 				isMoving = false;
 				if(animator != null){
 					animator.SetBool("Moving",false);
 				}
 			}
-		}else {
+		}else if(destinations.Length > 0){
 			// While idle, the item follows its current marker, so moving the marker moves the
 			// item.
 			transform.position = destinations[curDestinationIdx].transform.position;
@@ -127,6 +127,8 @@ public class Moving : PageInteractive {
 	}
 	
 	public void MoveTo(Vector3 _destination){
+		if(Vector3.Distance(transform.position,_destination) == 0) // already there: no trip
+			return;
 		destination = _destination;
 		isMoving = true;
 		straightDist = Vector3.Distance(transform.position,_destination);

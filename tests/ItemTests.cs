@@ -176,6 +176,16 @@ public class ItemTests
 		item.FX_Sign.particleSystem.Stop();
 		Book.Seconds(10);
 		Assert.False(item.FX_Sign.particleSystem.isPlaying);
+
+		// The slides scene loaded again and again: its items are indexed afresh each time.
+		for (int load = 0; load < 3; load++)
+			Book.Open(p =>
+			{
+				for (int i = 0; i < 200; i++)
+					item = Book.Add<PageInteractive>("Item" + i, p, typeof(Collider));
+			});
+		Book.Touch(item);
+		Assert.Equal(1, Book.Main.Score);
 	}
 
 	static Moving Bird(GenericPage page, int markers)
@@ -205,6 +215,18 @@ public class ItemTests
 		bird.destinations[1].transform.position = new Vector3(2, 3, 5);
 		Book.Frames(1);
 		Assert.Equal(3, bird.transform.position.y);
+
+		// A fast item arrives though no step ends near its marker.
+		bird.maxSpeed = 10;
+		Book.Touch(bird);
+		Book.Seconds(1);
+		Assert.False(bird.isMoving);
+		Assert.Equal(new Vector3(4, 0, 5), bird.transform.position);
+
+		// With a single marker, the item is already there and stays.
+		Book.Open(p => bird = Bird(p, 1));
+		Book.Touch(bird);
+		Assert.Equal(new Vector3(0, 0, 5), bird.transform.position);
 	}
 
 	[Fact]

@@ -105,13 +105,13 @@ public class MenuTests
 			Book.Shared();
 			GenericPage logo = Book.Page("Logo", p => p.MainMenuPage = true), next = Book.Page("Menu", p => p.MainMenuPage = true);
 			logo.nextPage = withNext ? next : null;
-			Book.Add<LanberelLogoNext>("Timer", logo).timeToGo = 1;
+			Book.Add<LanberelLogoNext>("Timer", logo).timeToGo = 2;
 			Book.Start(logo);
-			Book.Seconds(0.9f);
+			Book.Seconds(1.9f);
 			Assert.Equal(PageState.Active, logo.state);
 			Book.Seconds(0.2f);
 			Assert.Equal(withNext ? PageState.FadeOut : PageState.Active, logo.state);
-			Book.Seconds(1);
+			Book.Seconds(1.1f);
 			Assert.Equal(withNext, next.activated);
 			Assert.Same(withNext ? next : logo, main.CurrentGP);
 		}

@@ -33,7 +33,7 @@ public class PageTests
 		slide1.TransitionFX = fx;
 		slide2.MusicTrack = track2;
 		slide2.MusicChange = true;
-		Book.Camera(slide1).gameObject.AddComponent<Animation>();
+		Book.Camera(slide1).gameObject.AddComponent<Animation>().length = 2;
 		main m = Book.Start(slide1);
 		AudioSource music = GameObject.Find("Music_Holder").audio;
 
@@ -41,10 +41,10 @@ public class PageTests
 		Assert.True(Alpha(slide1) > 0.9f);
 		Assert.True(slide1.audio.isPlaying && slide1.audio.loop);
 		Assert.Same(track1, music.clip);
-		Book.Seconds(0.6f);
+		Book.Seconds(1.1f);
 		Assert.True(Alpha(slide1) < 0);
 		Assert.Equal(PageState.Presentation, slide1.state);
-		Book.Seconds(0.5f);
+		Book.Seconds(1);
 		Assert.Equal(PageState.Active, slide1.state);
 
 		slide1.TargetPage = slide2;
@@ -74,14 +74,14 @@ public class PageTests
 		Assert.True(main.LevelLoaded[2]);
 		Assert.True(GameObject.Find("LoadingIcon").renderer.enabled);
 		Assert.Equal(2, main.currentSlide);
-		Book.Seconds(1);
+		Book.Seconds(1.1f);
 		GenericPage slide2 = GameObject.Find("Slide2").GetComponent<GenericPage>();
 		Assert.Same(slide2, main.CurrentGP);
 		Assert.True(slide2.activated);
 
 		Book.Seconds(1);
 		slide2.GoToNextPage();
-		Book.Seconds(1);
+		Book.Seconds(1.1f);
 		GenericPage slide3 = GameObject.Find("Slide3").GetComponent<GenericPage>();
 		Assert.Same(slide3, main.CurrentGP);
 		Assert.False(main.LevelLoaded[2]);
@@ -108,6 +108,8 @@ public class PageTests
 	public void TheBackButtonGoesToThePreviousSlide()
 	{
 		GenericPage slide1 = Slides();
+		// The last slide, with no forward button.
+		Host.RegisterLevel(2, () => Book.Obj("Back", Book.Camera(Book.Page("Slide2", p => p.AddBackwardButton = true)), typeof(Collider), typeof(PageBackButton)));
 		slide1.GoToNextPage();
 		Book.Seconds(1.5f);
 		Book.Touch(GameObject.Find("Back").transform);
@@ -150,7 +152,7 @@ public class PageTests
 			p.TimeBeetweenInteractives = 1;
 			p.interactiveList = new[] { Book.Add<PageInteractive>("A", p), Book.Add<PageInteractive>("B", p) };
 		}, m => m.WithoutMenus = true);
-		Book.Seconds(1.7f);
+		Book.Seconds(2.2f);
 		Assert.True(slide1.interactiveList[0].bTouched);
 		Assert.False(slide1.interactiveList[1].bTouched);
 		Book.Seconds(1);
@@ -170,13 +172,13 @@ public class PageTests
 			p.interactiveList = new[] { Book.Add<PageInteractive>("A", p) };
 			Book.Camera(p).gameObject.AddComponent<Animation>().length = 5;
 		});
-		Book.Seconds(4);
+		Book.Seconds(4.5f);
 		Assert.Equal(PageState.Presentation, slide1.state);
 		Assert.True(slide1.interactiveList[0].bTouched);
 	}
 
-	[Fact]
-	public void ScriptedTouchesFollowTheTimer()
+	// Object1 … Object9, at a second apart or at the inspector's default times.
+	static PageInteractive[] Scripted(bool timed)
 	{
 		PageInteractive[] items = new PageInteractive[9];
 		Book.Open(p =>
@@ -185,15 +187,27 @@ public class PageTests
 			for (int i = 0; i < 9; i++)
 			{
 				typeof(AutomaticControl).GetField("Object" + (i + 1)).SetValue(control, items[i] = Book.Add<PageInteractive>("Item" + i, p));
-				typeof(AutomaticControl).GetField("Object" + (i + 1) + "Duration").SetValue(control, i + 1f);
+				if (timed)
+					typeof(AutomaticControl).GetField("Object" + (i + 1) + "Duration").SetValue(control, i + 1f);
 			}
 		});
+		return items;
+	}
+
+	[Fact]
+	public void ScriptedTouchesFollowTheTimer()
+	{
+		PageInteractive[] items = Scripted(true);
 		for (int i = 0; i < 9; i++)
 		{
 			Book.Seconds(1);
 			Assert.True(items[i].bTouched);
 			Assert.True(i == 8 || !items[i + 1].bTouched);
 		}
+
+		items = Scripted(false);
+		Book.Seconds(1.6f);
+		Assert.All(items, item => Assert.True(item.bTouched));
 	}
 
 	[Fact]
