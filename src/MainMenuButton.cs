@@ -81,7 +81,7 @@ public class MainMenuButton : PageAsset {
 		Rect pos = new Rect (positionX,positionY,szX,szY);
 		if(GUI.Button(pos ,btnTexture,GUIStyle.none)){
 			//We get an Active Question
-			iActiveQuestion = (int)Random.Range(1,4);
+			iActiveQuestion = Random.Range(1,4);
 			ParentsGateActive = true;
 			if(iActiveQuestion == 1){
 				QuestionObject1.SetActive(true);

@@ -72,9 +72,9 @@ public class Moving : PageInteractive {
 			// the wave offset.
 			Vector3 perpenDir = Vector3.Cross(straightDir,Vector3.forward);
 			
-			float varTime = curTime * wavefrequency * (float)3.14159265;
+			float varTime = curTime * wavefrequency * Mathf.PI;
 			while(varTime > 180){
-				varTime -= 2*(float)3.14159265; // whole periods of the cosine
+				varTime -= 2*Mathf.PI; // whole periods of the cosine
 			}
 			float curveFactor = Mathf.Cos ( varTime ) ;
 			transform.position = straightPos  + curveFactor * amplitude * perpenDir ;
@@ -115,7 +115,7 @@ public class Moving : PageInteractive {
 			}else if(destinationSelection == DestinationSelection.Random){
 				// With two or more markers, a random pick never repeats the current one: with 3
 				// markers and current index 1, a draw of 1 becomes 2.
-				int newIdx = (int)Random.Range (0,destinations.Length);
+				int newIdx = Random.Range (0,destinations.Length);
 				if(curDestinationIdx == newIdx ){
 					curDestinationIdx = (newIdx+1)% destinations.Length;
 				}else {

@@ -195,11 +195,11 @@ public GameObject StarsFallingFX;
 				//show the star texture and the counter showng the stars
 				GameObject _star = GameObject.Find("StarGuiTexture");
 				_star.transform.position = new Vector3(0.5f, 0.35f, 0f);
-				_star.guiTexture.color = new Color(_star.guiTexture.color.r, _star.guiTexture.color.g, _star.guiTexture.color.b, (text3.alpha*1f));
+				_star.guiTexture.color = new Color(_star.guiTexture.color.r, _star.guiTexture.color.g, _star.guiTexture.color.b, text3.alpha);
 				_star.guiTexture.enabled = true;
 				GameObject _starCounter = GameObject.Find("Stars_Counter");
 				_starCounter.transform.position = new Vector3(0.503f, 0.35f, 0f);
-		        _starCounter.guiText.color = new Color(_starCounter.guiText.color.r, _starCounter.guiText.color.g, _starCounter.guiText.color.b, (text3.alpha*1f));
+		        _starCounter.guiText.color = new Color(_starCounter.guiText.color.r, _starCounter.guiText.color.g, _starCounter.guiText.color.b, text3.alpha);
 		        _starCounter.guiText.enabled = true;
 		        
 				text3.enabled = true;

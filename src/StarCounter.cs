@@ -9,7 +9,7 @@ public class StarCounter : MonoBehaviour
 	// Use this for initialization
 	void Start () 
 	{
-		_aspect = (float) Screen.width / (float) Screen.height;
+		_aspect = (float) Screen.width / Screen.height;
 		
 			if(_aspect >= 1.7f)
 			{
