@@ -13,8 +13,8 @@ public class GenericPage : MonoBehaviour
 	[HideInInspector] public float currentFade;
 	public GenericPage nextPage = null;  		//a page reference to simulate links
 	public GenericPage previousPage = null;  		//a page reference to simulate links
-	private UnityEngine.GameObject BlackQuad_left;
-	private UnityEngine.GameObject BlackQuad_right;
+	private GameObject BlackQuad_left;
+	private GameObject BlackQuad_right;
 	
 	//A reference to main , to change the current slide
 	[HideInInspector] public main _main;

@@ -87,7 +87,6 @@ public class main : MonoBehaviour {
 	void Start () {
 		firstPage.Activate(true);
 		CurrentGP = firstPage;
-		GameObject stargui = GameObject.Find("StarGuiTexture");
 		
 		Screen.sleepTimeout = -1;
 		

@@ -40,9 +40,6 @@ public class MoveCamera : PageAsset {
 		if (!PanX && !PanY)
 			return;
 		
-		if (!activated)
-			return;
-		
 		// When the click is down...
 		if (Input.GetMouseButtonDown(0))
 		{

@@ -114,8 +114,7 @@ public class Slide11_Drac : PageAsset
 				DracState=0;
 				CurrentTime=0.5f;
 				target.transform.parent = GameObject.Find("TargetReference").transform;
-				Slide11_Food food = (Slide11_Food)(target.GetComponent("Slide11_Food"));
-				target.transform.localPosition = food.OriginPos;
+				target.transform.localPosition = Cfood.OriginPos;
 				target.transform.localScale = new Vector3(2,2,2);
 				Cfood.bEaten =false;
 				
