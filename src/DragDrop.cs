@@ -175,17 +175,9 @@ public class DragDrop : PageAsset {
 		// Clears motion left from an earlier throw so the item doesn't keep drifting while held.
 		if(rigidbody){
 			rigidbody.velocity = Vector3.zero;
-		}
-		if(rigidbody){
 			rigidbody.angularVelocity = Vector3.zero;
-		}
-		if(rigidbody){
 			rigidbody.inertiaTensorRotation = Quaternion.identity;
-		}
-		if(rigidbody){
 			rigidbody.isKinematic = true;
-		}
-		if(rigidbody){
 			rigidbody.isKinematic = false;
 		}
 

@@ -86,10 +86,6 @@ public class PageAsset : MonoBehaviour {
 			
 			if(rigidbody){
 				rigidbody.isKinematic = false;
-			}
-			
-			if(rigidbody){
-
 				rigidbody.WakeUp();
 			}
 			

@@ -111,13 +111,7 @@ public class PageText : PageAsset
 				if(SpanishVoiceClip) 
 				{
 					AverageLetterVoiceDuration = SpanishVoiceClip.length / text[(int)language].Length;	
-				}
-				if (SpanishVoiceClip) 
-				{
 					CurrentClipLength = SpanishVoiceClip.length;
-				}
-				if (SpanishVoiceClip) 
-				{
 					bTextWithClipAssigned = true;
 				}
 				break;
@@ -127,13 +121,7 @@ public class PageText : PageAsset
 				if(CatalanVoiceClip) 
 				{
 					AverageLetterVoiceDuration = CatalanVoiceClip.length / text[(int)language].Length;	
-				}
-				if (CatalanVoiceClip) 
-				{
 					CurrentClipLength = CatalanVoiceClip.length;
-				}
-				if (CatalanVoiceClip) 
-				{
 					bTextWithClipAssigned = true;
 				}
 				break;
@@ -143,13 +131,7 @@ public class PageText : PageAsset
 				if(FrenchVoiceClip) 
 				{
 					AverageLetterVoiceDuration = FrenchVoiceClip.length / text[(int)language].Length;	
-				}
-				if (FrenchVoiceClip) 
-				{
 					CurrentClipLength = FrenchVoiceClip.length;
-				}
-				if (FrenchVoiceClip) 
-				{
 					bTextWithClipAssigned = true;
 				}
 				break;
@@ -159,13 +141,7 @@ public class PageText : PageAsset
 				if(ItalianVoiceClip) 
 				{
 					AverageLetterVoiceDuration = ItalianVoiceClip.length / text[(int)language].Length;	
-				}
-				if (ItalianVoiceClip) 
-				{
 					CurrentClipLength = ItalianVoiceClip.length;
-				}
-				if (ItalianVoiceClip) 
-				{
 					bTextWithClipAssigned = true;
 				}
 				break;
@@ -175,13 +151,7 @@ public class PageText : PageAsset
 				if(EnglishVoiceClip) 
 				{
 					AverageLetterVoiceDuration = EnglishVoiceClip.length / text[(int)language].Length;	
-				}
-				if (EnglishVoiceClip) 
-				{
 					CurrentClipLength = EnglishVoiceClip.length;
-				}
-				if (EnglishVoiceClip) 
-				{
 					bTextWithClipAssigned = true;
 				}
 				break;
@@ -191,13 +161,7 @@ public class PageText : PageAsset
 				if(GermanVoiceClip) 
 				{
 					AverageLetterVoiceDuration = GermanVoiceClip.length / text[(int)language].Length;	
-				}
-				if (GermanVoiceClip) 
-				{
 					CurrentClipLength = GermanVoiceClip.length;
-				}
-				if (GermanVoiceClip) 
-				{
 					bTextWithClipAssigned = true;
 				}
 				break;

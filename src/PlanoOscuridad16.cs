@@ -85,10 +85,6 @@ public GameObject StarsFallingFX;
 		if(StarsFallingFX && StarsFallingFX.particleSystem)
 		{
 			StarsFallingFX.particleSystem.Stop();
-		}
-		
-		if(StarsFallingFX && StarsFallingFX.particleSystem)
-		{
 			StarsFallingFX.particleSystem.Clear();
 		}
 		

@@ -60,10 +60,10 @@ public class Slide3_Dragon: PageInteractive
 			animationPlayed = false;
 			
 			if(rigidbody)
+			{
 				rigidbody.isKinematic = false;
-			
-			if(rigidbody)
 				rigidbody.WakeUp();
+			}
 			
 			if(collider)
 				collider.enabled = true;
