@@ -16,7 +16,7 @@ public class AutomaticControl : MonoBehaviour {
 	
 	public int currentObject;
 	
-	//set the duration for each object.
+	//set the time at which each object is touched.
 	public float Object1Duration = 1.5f;
 	public float Object2Duration = 1.5f;
 	public float Object3Duration = 1.5f;

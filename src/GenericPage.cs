@@ -642,33 +642,33 @@ public class GenericPage : MonoBehaviour
 		//Configure the state of the buttons
 		if(main.PlayWithVoices)
 		{
-			GameObject VoviceOn = GameObject.Find ("VoiceOnIcon");
-			VoviceOn.renderer.enabled = true;
-			VoviceOn = GameObject.Find ("VoiceOffIcon");
-			VoviceOn.renderer.enabled = false;
+			GameObject VoiceIcon = GameObject.Find ("VoiceOnIcon");
+			VoiceIcon.renderer.enabled = true;
+			VoiceIcon = GameObject.Find ("VoiceOffIcon");
+			VoiceIcon.renderer.enabled = false;
 			
 		}
 		else
 		{
-			GameObject VoviceOn = GameObject.Find ("VoiceOnIcon");
-			VoviceOn.renderer.enabled = false;
-			VoviceOn = GameObject.Find ("VoiceOffIcon");
-			VoviceOn.renderer.enabled = true;
+			GameObject VoiceIcon = GameObject.Find ("VoiceOnIcon");
+			VoiceIcon.renderer.enabled = false;
+			VoiceIcon = GameObject.Find ("VoiceOffIcon");
+			VoiceIcon.renderer.enabled = true;
 		}
 		
 		if(main.PlayAutomatic)
 		{
-			GameObject AutoOn = GameObject.Find ("AutoOnIcon");
-			AutoOn.renderer.enabled = true;
-			AutoOn = GameObject.Find ("AutoOffIcon");
-			AutoOn.renderer.enabled = false;
+			GameObject AutoIcon = GameObject.Find ("AutoOnIcon");
+			AutoIcon.renderer.enabled = true;
+			AutoIcon = GameObject.Find ("AutoOffIcon");
+			AutoIcon.renderer.enabled = false;
 		}
 		else
 		{
-			GameObject AutoOn = GameObject.Find ("AutoOnIcon");
-			AutoOn.renderer.enabled = false;
-			AutoOn = GameObject.Find ("AutoOffIcon");
-			AutoOn.renderer.enabled = true;
+			GameObject AutoIcon = GameObject.Find ("AutoOnIcon");
+			AutoIcon.renderer.enabled = false;
+			AutoIcon = GameObject.Find ("AutoOffIcon");
+			AutoIcon.renderer.enabled = true;
 		}
 		
 		

@@ -124,38 +124,38 @@ public class main : MonoBehaviour {
 		}
 		
 		// VOICES
-		GameObject Texture;
+		GameObject Icon;
 		
 		if (PlayWithVoices)
 		{
-			Texture = GameObject.Find("VoiceOnIcon");
-			Texture.renderer.enabled = true;
-			Texture = GameObject.Find("VoiceOffIcon");
-			Texture.renderer.enabled = false;
+			Icon = GameObject.Find("VoiceOnIcon");
+			Icon.renderer.enabled = true;
+			Icon = GameObject.Find("VoiceOffIcon");
+			Icon.renderer.enabled = false;
 		}
 		else
 		{
-			Texture = GameObject.Find("VoiceOnIcon");
-			Texture.renderer.enabled = false;
-			Texture = GameObject.Find("VoiceOffIcon");
-			Texture.renderer.enabled = true;
+			Icon = GameObject.Find("VoiceOnIcon");
+			Icon.renderer.enabled = false;
+			Icon = GameObject.Find("VoiceOffIcon");
+			Icon.renderer.enabled = true;
 		}
 		
 		
 		// AUTOPLAY
 		if (PlayAutomatic)
 		{
-			Texture = GameObject.Find("AutoOnIcon");
-			Texture.renderer.enabled = true;
-			Texture = GameObject.Find("AutoOffIcon");
-			Texture.renderer.enabled = false;
+			Icon = GameObject.Find("AutoOnIcon");
+			Icon.renderer.enabled = true;
+			Icon = GameObject.Find("AutoOffIcon");
+			Icon.renderer.enabled = false;
 		}	
 		else
 		{
-			Texture = GameObject.Find("AutoOnIcon");
-			Texture.renderer.enabled = false;
-			Texture = GameObject.Find("AutoOffIcon");
-			Texture.renderer.enabled = true;
+			Icon = GameObject.Find("AutoOnIcon");
+			Icon.renderer.enabled = false;
+			Icon = GameObject.Find("AutoOffIcon");
+			Icon.renderer.enabled = true;
 		}
 	}
 

@@ -328,9 +328,9 @@ public class PageText : PageAsset
 	public int WordCount(string _text)
     {
         int iWordCount = 1;             
-        for (int wordCount = 0; wordCount < _text.Length; wordCount++)
+        for (int i = 0; i < _text.Length; i++)
             {
-                if (_text[wordCount] == ' ')
+                if (_text[i] == ' ')
                     {
                         //Finds a new word
                         iWordCount++;
@@ -348,21 +348,21 @@ public class PageText : PageAsset
 	    return;
 		}
 		
-		byte alphaValue;
-		alphaValue = (byte)(alpha * 255);
+		byte colorByte;
+		colorByte = (byte)(alpha * 255);
 		
-		string alphaHex = alphaValue.ToString("x2");
+		string alphaHex = colorByte.ToString("x2");
 		
 		
 		
-		alphaValue = (byte)(HighTextColor.r * 255);
-		string r_Hex = alphaValue.ToString("x2");
+		colorByte = (byte)(HighTextColor.r * 255);
+		string r_Hex = colorByte.ToString("x2");
 		
-		alphaValue = (byte)(HighTextColor.g * 255);
-		string g_Hex = alphaValue.ToString("x2");
+		colorByte = (byte)(HighTextColor.g * 255);
+		string g_Hex = colorByte.ToString("x2");
 		
-		alphaValue = (byte)(HighTextColor.b * 255);
-		string b_Hex = alphaValue.ToString("x2");
+		colorByte = (byte)(HighTextColor.b * 255);
+		string b_Hex = colorByte.ToString("x2");
 	
 		/*** el texto comienza a resaltar solo en el Voice Delay + tiempo ******/
 		// current letter that must be highlighted
