@@ -37,7 +37,6 @@ public class GenericPage : MonoBehaviour
 	public bool AddBackwardButton = false;
 	public bool AddPauseButton = false;
 	public bool AddSleepButton = false;
-	bool PauseVoicePlayingFlag=false;
 	
 	public bool MusicChange=false;
 	public AudioClip MusicTrack;

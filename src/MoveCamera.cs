@@ -14,7 +14,6 @@ public class MoveCamera : PageAsset {
 	private Vector3 mouseOrigin;
 	private bool isPanning = false;
 	public bool isExtraPanning = false;
-	private Vector3 Speed;
 	
 	public Vector3 dummy;
 	private Vector3 lastMousePosition;

@@ -7,7 +7,6 @@ using UnityEngine;
 public class MusicManager : MonoBehaviour {
 
 	public main _main;
-	GenericPage _page;
 
 	// Use this for initialization
 	void Start () {

@@ -33,7 +33,6 @@ public class Slide11_Drac : PageAsset
 	
 	public int DracState;
 	Vector3 targetOrigin;
-	Vector2 TargetScale;
 	
 	public override void Activate(bool _activate)
 	{

@@ -3,7 +3,6 @@ using UnityEngine;
 public class Slide11_Food : PageAsset 
 {
 	Vector3 pos;
-	Vector3 despos;
 	
 	Camera _camera;
 	
